@@ -6,6 +6,9 @@ using Tizen.Xamarin.Forms.Extension;
 
 namespace TVHome.Controls
 {
+	using Tizen = Xamarin.Forms.PlatformConfiguration.Tizen;
+	using Label = Xamarin.Forms.PlatformConfiguration.TizenSpecific.Label;
+
 	public partial class SubPanelButton : PanelButton
 	{
 		int selectTransitionHeight = SizeUtils.GetHeightSize(22);
@@ -122,10 +125,10 @@ namespace TVHome.Controls
 			if(isMoveCanceled) {
 				// A canceled move first jumps, with zero duration, to the scaled vertical offset
 				// and then animates back to the origin.
-				await TranslateTo(0, SizeUtils.GetHeightSize((int)TranslationY), 0);
-				await TranslateTo(0, 0);
+				await this.TranslateTo(0, SizeUtils.GetHeightSize((int)TranslationY), 0);
+				await this.TranslateTo(0, 0);
 			} else {
-				await TranslateTo(SizeUtils.GetWidthSize((int)TranslationX), 0);
+				await this.TranslateTo(SizeUtils.GetWidthSize((int)TranslationX), 0);
 			}
 
 			OnFocused (null, null);
@@ -135,10 +138,10 @@ namespace TVHome.Controls
 		{
 			DebuggingUtils.Dbg("ChangeShowOptionsMode, showOptions = " + showOptions.ToString());
 			if (showOptions) {
-				TranslateTo(0, -moveTransitionHeight);
+				this.TranslateTo(0, -moveTransitionHeight);
 				ButtonImage.ScaleTo (1);
 			} else {
-				await TranslateTo(0, 0);
+				await this.TranslateTo(0, 0);
 				OnFocused (null, null);
 			}
 		}
